@@ -23,7 +23,7 @@ public class GDPRScreen : UIScreen
 
     void Load()
     {
-        agreementReceived = Loader.LoadBool(PREF_KEY_AGREEMENT, false);
+        agreementReceived = PrefsWorker.LoadBool(PREF_KEY_AGREEMENT);
     }
 
     public override void ShowAnim()

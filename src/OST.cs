@@ -15,6 +15,7 @@ public class OST : MonoBehaviour
 
         player.Initialize(source);
         player.PlayNext();
+        StartObservePlayer();
     }
 
     private void StartObservePlayer()

@@ -17,7 +17,7 @@ public class RateMeScreenLoaderInfo
 
     void Load()
     {
-        reviewWasDone = Loader.LoadBool(PREF_KEY_RATE_ME, false);
+        reviewWasDone = PrefsWorker.LoadBool(PREF_KEY_RATE_ME);
         TestLoadDateTime();
     }
 

@@ -254,6 +254,11 @@ namespace UnityEngine
         {
             return a + (b - a) * Clamp(t, 0f, 1f);
         }
+
+        public static int Max(int a, int b)
+        {
+            return Math.Max(a, b);
+        }
     }
 
     public static class Random

@@ -1,0 +1,6 @@
+public enum ADSResult
+{
+    None,
+    StartSession,
+    DoubleMoneyReward
+}

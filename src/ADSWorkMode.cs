@@ -1,0 +1,6 @@
+public enum ADSWorkMode
+{
+    ADS_TestMode,
+    ADS_WorkMode,
+    ADS_OffMode
+}

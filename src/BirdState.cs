@@ -1,0 +1,6 @@
+public enum BirdState
+{
+    None,
+    Fly,
+    Seat
+}

@@ -1,0 +1,6 @@
+public enum BirdStateMain
+{
+    None,
+    Fly,
+    Seat
+}

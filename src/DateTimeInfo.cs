@@ -1,0 +1,7 @@
+using System;
+
+public struct DateTimeInfo
+{
+    public bool itIsFirstDay;
+    public DateTime date;
+}

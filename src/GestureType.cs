@@ -1,0 +1,12 @@
+public enum GestureType
+{
+    None,
+    Tap,
+    DoubleTap,
+    Hold,
+    Move,
+    SwipeLeft,
+    SwipeRight,
+    SwipeUp,
+    SwipeDown
+}

@@ -1,0 +1,6 @@
+public enum PaymentType
+{
+    SimpleMoney,
+    ProMoney,
+    RealMoney
+}
