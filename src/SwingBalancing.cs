@@ -90,6 +90,6 @@ public class SwingBalancing : MonoBehaviour
 
     public void StartBirdImpulse(int clockwise)
     {
-        angularVelocity += birdImpulse * clockwise;
+        angularVelocity -= birdImpulse * clockwise;
     }
 }

@@ -93,8 +93,20 @@ namespace UnityEngine
                 b.awoken = true;
                 SendMessage(b, "Awake");
             }
-            if (IsRunning(b))
+            if (IsRunning(b) && !b.live)
+            {
+                b.live = true;
                 SendMessage(b, "OnEnable");
+            }
+        }
+
+        internal static void Disable(Behaviour b)
+        {
+            if (b.live)
+            {
+                b.live = false;
+                SendMessage(b, "OnDisable");
+            }
         }
 
         internal static void Activate(GameObject go)
@@ -115,9 +127,9 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
-                if (c is Behaviour b && b.awoken && b.enabled)
+                if (c is Behaviour b)
                 {
-                    SendMessage(b, "OnDisable");
+                    Disable(b);
                     StopAll(b);
                 }
             }
@@ -162,7 +174,7 @@ namespace UnityEngine
                 }
                 else if (obj is Component c && !(c is Transform))
                 {
-                    DestroyComponent(c, c.gameObject.activeInHierarchy);
+                    DestroyComponent(c);
                     c.gameObject.components.Remove(c);
                 }
             }
@@ -172,19 +184,18 @@ namespace UnityEngine
         static void DestroyTree(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                DestroyComponent(c, false);
+                DestroyComponent(c);
             foreach (Transform child in go.transform)
                 DestroyTree(child.gameObject);
             go.transform.destroyed = true;
             go.destroyed = true;
         }
 
-        static void DestroyComponent(Component c, bool sendDisable)
+        static void DestroyComponent(Component c)
         {
             if (c is Behaviour b && b.awoken)
             {
-                if (sendDisable && b.enabled)
-                    SendMessage(b, "OnDisable");
+                Disable(b);
                 StopAll(b);
                 SendMessage(b, "OnDestroy");
             }

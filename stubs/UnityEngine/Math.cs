@@ -25,6 +25,11 @@ namespace UnityEngine
             return ((Vector3)a - (Vector3)b).magnitude;
         }
 
+        public static Vector2 operator +(Vector2 a, Vector2 b)
+        {
+            return new Vector2(a.x + b.x, a.y + b.y);
+        }
+
         public static Vector2 operator -(Vector2 a, Vector2 b)
         {
             return new Vector2(a.x - b.x, a.y - b.y);

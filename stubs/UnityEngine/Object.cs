@@ -184,6 +184,7 @@ namespace UnityEngine
         bool isEnabled = true;
         internal bool awoken;
         internal bool started;
+        internal bool live;
 
         public bool enabled
         {
@@ -194,8 +195,12 @@ namespace UnityEngine
                     return;
 
                 isEnabled = value;
-                if (awoken && gameObject.activeInHierarchy)
-                    EngineLoop.SendMessage(this, value ? "OnEnable" : "OnDisable");
+                if (!awoken)
+                    return;
+                if (value)
+                    EngineLoop.Wake(this);
+                else
+                    EngineLoop.Disable(this);
             }
         }
 
