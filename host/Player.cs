@@ -61,7 +61,7 @@ public class Player
             Frame();
     }
 
-    /// <summary>Runs one typed command, then at least one frame; returns what it prints.</summary>
+    /// <summary>Runs one typed command, then at least one frame (a touch: all of its frames); returns what it prints.</summary>
     public string Run(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -79,14 +79,16 @@ public class Player
             case "click": Click(new Vector2(Number(words[1]), Number(words[2]))); break;
             case "clickobj": output = ClickObject(words[1], words.Length > 2 ? int.Parse(words[2]) : 0); break;
             case "touch": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[1]), Number(words[2])), 1, TouchPhase.Stationary); break;
-            case "swipe": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), 6, TouchPhase.Moved); break;
+            case "swipe": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), 18, TouchPhase.Moved); break;
             case "hold": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[1]), Number(words[2])), (int)(Number(words[3]) / FRAME), TouchPhase.Stationary); break;
             case "wait": Wait(Number(words[1])); return string.Empty;
             case "show": return Show();
             case "quit": Application.Quit(); return string.Empty;
             default: return "unknown command: " + words[0];
         }
-        Frame();
+        do
+            Frame();
+        while (touchScript.Count > 0);
         return output;
     }
 
