@@ -13,11 +13,6 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public Vector3 position
         {
             get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
