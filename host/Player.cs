@@ -200,6 +200,8 @@ public class Player
             ShowObject(screen.transform, 0, text);
         foreach (QuestPopup popup in Live("QuestPopup"))
             ShowObject(popup.transform, 0, text);
+        foreach (PopupText popup in Live("PopupText"))
+            text.AppendLine("Score popup: " + popup.popupText.text);
 
         text.AppendFormat("Money: {0} coins, {1} gems | level {2} ({3} xp) | language {4}",
             Bank.simpleMoney, Bank.proMoney, LevelManager.instance.GetLevel(), LevelManager.playerExperienceScores,

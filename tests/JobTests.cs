@@ -93,6 +93,7 @@ public class JobTests
         Assert.StartsWith("kick", AudioSettings.instance.sfxSource.lastOneShot.name);
         Assert.Equal(1, PlayerPrefs.GetInt("ACH_KICK_BIRDS"));
         Assert.Contains("Kick birds 1/5", game.Show());
+        Assert.Contains("Score popup: +1", game.Show());
     }
 
     [Fact]
@@ -110,6 +111,7 @@ public class JobTests
 
         game.Run("press GameOverScreen.OnRepeatBtnClick", "wait 1.6");
         Assert.True(SwingState.IsPlaying);
+        Assert.Equal(0, SessionScores.totalScores);
         Assert.Equal(coins, Bank.simpleMoney);
         game.Run("wait 30");
         coins += SessionScores.totalScores;
@@ -133,6 +135,9 @@ public class JobTests
         Assert.Equal("the button is not interactable", game.Run("press GameOverScreen.OnDoubleCoinsBtnClick"));
         game.Run("press GameOverScreen.OnMainMenuBtnClick");
         Assert.Equal(coins, Bank.simpleMoney);
+        game.Run("press MainMenuScreen.OnPlayBtnClick", "wait 1.6");
+        SessionScores.instance.AddKickingBidrScores();
+        Assert.Equal(1, Bank.instance.sessionMoney);
     }
 
     [Fact]
@@ -208,6 +213,7 @@ public class JobTests
 
         game.Run("press ShopScreen.OnBackBtnClick");
         Assert.True(MainMenuScreen.instance.isActive);
+        Assert.Equal("hide", Player.Live("Environment")[0].GetComponent<Animator>().lastTrigger);
     }
 
     [Fact]

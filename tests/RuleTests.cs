@@ -289,4 +289,18 @@ public class ProgressRules
         Assert.Equal(record, PlayerPrefs.GetInt("BALANCE_RECORD"));
         Assert.DoesNotContain("(Record Icon)", game.Show());
     }
+
+    [Fact]
+    public void ARecordOverFifteenSecondsBeatingAnEarlierOneAsksForARating()
+    {
+        using Game game = RuleSteps.WithPrefs(("BALANCE_RECORD", 1));
+        PlayerPrefs.SetString("RATE_ME_DATE_TIME", DateTime.Now.AddHours(-1).ToString());
+        game.Run("wait 40");
+        game.StartRound();
+        BalanceTimer.instance.AddBird();
+        Assert.True(game.Balance(17));
+        RuleSteps.Fall(game);
+        Assert.True(BalanceTimer.sessionBalancingTime > 15);
+        Assert.True(RateMeScreenLoaderInfo.needToShow);
+    }
 }
