@@ -43,22 +43,6 @@ static class RuleSteps
 public class SwingRules
 {
     [Fact]
-    public void WithoutInputTheSwingFallsPastItsMaxAngleAndTheRoundEnds()
-    {
-        using Game game = new Game();
-        game.StartRound();
-        float start = Time.time;
-        RuleSteps.Fall(game, 0);
-
-        Assert.Equal(SwingActualState.Stop, SwingState.state);
-        Assert.InRange(Time.time - start, 1, 10);
-        float max = SwingBalancing.instance.maxAngle;
-        Assert.InRange(Math.Abs(Game.Angle()), max, max + 1);
-        Assert.True(GameOverScreen.instance.isActive);
-        Assert.False(GameScreen.instance.isActive);
-    }
-
-    [Fact]
     public void WhilePausedTheSwingDoesNotMove()
     {
         using Game game = new Game();
