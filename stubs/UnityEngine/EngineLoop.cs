@@ -47,8 +47,10 @@ namespace UnityEngine
         {
             foreach (Behaviour b in behaviours.ToArray())
             {
-                if (!b.destroyed && b.transform.parent == null)
-                    Destroy(b.gameObject);
+                Transform root = b.transform;
+                while (root.parent != null)
+                    root = root.parent;
+                Destroy(root.gameObject);
             }
             ProcessDestroys();
             behaviours.Clear();
