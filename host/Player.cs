@@ -206,9 +206,8 @@ public class Player
         text.AppendFormat("Money: {0} coins, {1} gems | level {2} ({3} xp) | language {4}",
             Bank.simpleMoney, Bank.proMoney, LevelManager.instance.GetLevel(), LevelManager.playerExperienceScores,
             LocalizationProperties.currentLanguage).AppendLine();
-        float angle = SwingBalancing.instance.transform.localEulerAngles.z;
         text.AppendFormat(CultureInfo.InvariantCulture, "Swing: {0:F1} deg, {1} | round scores {2} | balance {3} s",
-            angle > 180 ? angle - 360 : angle, SwingState.state, SessionScores.totalScores, BalanceTimer.sessionBalancingTime).AppendLine();
+            SwingAngle(), SwingState.state, SessionScores.totalScores, BalanceTimer.sessionBalancingTime).AppendLine();
         foreach (Bird bird in Live("Bird").Cast<Bird>().Where(b => !b.IsAvailable))
         {
             Vector3 p = Camera.main.WorldToScreenPoint(bird.transform.position);
@@ -226,6 +225,13 @@ public class Player
     }
 
     // An item of a list (shop, bank, daily reward) shows on one line with all that it holds.
+    /// <summary>The swing's tilt in degrees, -180 to 180, positive counterclockwise.</summary>
+    public static float SwingAngle()
+    {
+        float z = SwingBalancing.instance.transform.localEulerAngles.z;
+        return z > 180 ? z - 360 : z;
+    }
+
     static void ShowObject(Transform t, int depth, StringBuilder text)
     {
         bool item = t.GetComponent<MonoBehaviour>() is MonoBehaviour first && (first.GetType().Name.Contains("Item") || first is QuestPopup);

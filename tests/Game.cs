@@ -64,12 +64,12 @@ public sealed class Game : IDisposable
     /// condition holds or the time runs out; true when it held.</summary>
     public bool Balance(float seconds, Func<bool> until = null)
     {
-        float last = Angle();
+        float last = Player.SwingAngle();
         for (int i = 0; i < seconds / Player.FRAME; i++)
         {
             if (until != null && until())
                 return true;
-            float angle = Angle();
+            float angle = Player.SwingAngle();
             Input.axes["Horizontal"] = Mathf.Clamp(angle * 0.2f + (angle - last) / Player.FRAME * 0.2f, -1f, 1f);
             last = angle;
             player.Frame();
@@ -84,12 +84,6 @@ public sealed class Game : IDisposable
         for (int i = 0; i < seconds / Player.FRAME && !until(); i++)
             player.Frame();
         return until();
-    }
-
-    public static float Angle()
-    {
-        float z = SwingBalancing.instance.transform.localEulerAngles.z;
-        return z > 180 ? z - 360 : z;
     }
 
     /// <summary>The first bird in that state whose place is on screen, or null.</summary>

@@ -62,7 +62,7 @@ public class JobTests
         Assert.True(SwingState.IsPlaying);
         game.Run("wait 30");
         Assert.Equal(SwingActualState.Stop, SwingState.state);
-        Assert.InRange(Math.Abs(Game.Angle()), SwingBalancing.instance.maxAngle, SwingBalancing.instance.maxAngle + 1);
+        Assert.InRange(Math.Abs(Player.SwingAngle()), SwingBalancing.instance.maxAngle, SwingBalancing.instance.maxAngle + 1);
         Assert.True(GameOverScreen.instance.isActive);
         Assert.False(GameScreen.instance.isActive);
     }

@@ -49,14 +49,14 @@ public class SwingRules
         game.StartRound();
         game.Run("wait 1");
         Assert.Equal("", game.Run("press GameScreen.OnPauseBtnClick"));
-        float angle = Game.Angle();
+        float angle = Player.SwingAngle();
 
         game.Run("wait 2");
-        Assert.Equal(angle, Game.Angle());
+        Assert.Equal(angle, Player.SwingAngle());
         Assert.True(SwingState.IsPlaying);
 
         game.Run("press PauseScreen.OnContinueBtnClick", "wait 2");
-        Assert.NotEqual(angle, Game.Angle());
+        Assert.NotEqual(angle, Player.SwingAngle());
     }
 
     [Fact]
