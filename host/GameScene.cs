@@ -52,6 +52,7 @@ public static class GameScene
 
         public Data()
         {
+            language.defaultValue = (int)SystemLanguage.English;
             for (int i = 0; i < 7; i++)
             {
                 dailyRewards[i] = ScriptableObject.CreateInstance<ScrOb_DailyReward>();
@@ -352,10 +353,12 @@ public static class GameScene
     static void BuildInterface(Transform root, Data data)
     {
         InterfaceManager manager = Add<InterfaceManager>(Obj("Interface", root));
+        GDPRScreen gdpr = Screen<GDPRScreen>("GDPR Screen");
+        gdpr.agreementURL = "https://privacy.example/game";
         manager.screens = new UIScreen[]
         {
             MainMenu(), Game(), Pause(), GameOver(), Shop(), Bank(), Settings(),
-            Screen<GDPRScreen>("GDPR Screen"), Screen<RateMeScreen>("Rate Me Screen"), DailyRewards(data), Achievements()
+            gdpr, Screen<RateMeScreen>("Rate Me Screen"), DailyRewards(data), Achievements()
         };
         manager.defaultScreenIndex = 0;
 

@@ -23,6 +23,13 @@ public class Player
         { "GameOverScreen.OnDoubleCoinsBtnClick", "doubleMoneyBtn" }
     };
 
+    // Buttons that the game hides (a shop item's, by their objects' names): their methods are refused then.
+    static readonly Dictionary<string, string> buttonObjects = new Dictionary<string, string>
+    {
+        { "OnBuyBtnClick", "Buy Button" },
+        { "OnApplyBtnClick", "Apply Button" }
+    };
+
     readonly Queue<Touch?> touchScript = new Queue<Touch?>();
     readonly Stopwatch clock = Stopwatch.StartNew();
 
@@ -119,12 +126,27 @@ public class Player
         if (buttonFields.TryGetValue(target, out string buttonField)
             && !((Button)component.GetType().GetField(buttonField).GetValue(component)).interactable)
             return "the button is not interactable";
+        if (buttonObjects.TryGetValue(parts[1], out string buttonName) && Child(component.transform, buttonName) is Transform button
+            && !button.gameObject.activeInHierarchy)
+            return "the button is hidden";
 
         MethodInfo method = component.GetType().GetMethod(parts[1], METHODS, Type.EmptyTypes);
         if (method == null)
             return "no method " + target;
         method.Invoke(component, null);
         return string.Empty;
+    }
+
+    static Transform Child(Transform t, string name)
+    {
+        foreach (Transform child in t)
+        {
+            if (child.name == name)
+                return child;
+            if (Child(child, name) is Transform found)
+                return found;
+        }
+        return null;
     }
 
     static UIScreen ParentScreen(Transform t)

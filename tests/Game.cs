@@ -1,6 +1,7 @@
 // Starts the game as a fresh process would (statics cleared, empty prefs), with the host's own scene and
 // player, and drives it by the host's typed commands.
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -46,6 +47,23 @@ public sealed class Game : IDisposable
         foreach (string command in commands)
             output = player.Run(command);
         return output;
+    }
+
+    /// <summary>Runs the steps and returns what the game logged meanwhile.</summary>
+    public string Logged(Action steps)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            steps();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     public string Show()

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +35,7 @@ public class JobTests
             game.Run("press MainMenuScreen.OnPlayBtnClick");
             Assert.True(GDPRScreen.instance.isActive);
             Assert.False(GameScreen.instance.isActive);
+            Assert.Contains("[application] open url https://", game.Logged(() => game.Run("press GDPRScreen.OnLinkBtnClick")));
             game.Run("press GDPRScreen.OnOkBtnClick", "press MainMenuScreen.OnPlayBtnClick");
             Assert.True(GameScreen.instance.isActive);
         }
@@ -208,6 +208,7 @@ public class JobTests
 
         game.Run("press ShopItemBoard.OnBuyBtnClick 1");
         Assert.Equal(200, Bank.simpleMoney);
+        Assert.Equal("the button is hidden", game.Run("press ShopItemBoard.OnApplyBtnClick 2"));
         game.Run("press ShopItemBoard.OnApplyBtnClick 0");
         Assert.Equal(BoardSkinType.Wood, (BoardSkinType)PlayerPrefs.GetInt("CHOSEN_BOARD"));
         Assert.Equal("Board WOOD(Clone)", BoardSkinController.instance.transform.GetChild(0).name);
@@ -254,6 +255,7 @@ public class JobTests
             Assert.Contains("Language: English", game.Show());
             game.Run("slider SettingsScreen.sfxVol 0.2", "slider SettingsScreen.musicVol 0.9", "press SettingsScreen.OnSwitchLanguageBtnClick");
             Assert.Contains("Language: Русский", game.Show());
+            Assert.Equal(30, PlayerPrefs.GetInt("LANGUAGE"));
             Assert.Equal(0.2f, AudioSettings.instance.sfxSource.volume);
             Assert.Equal(0.9f, AudioSettings.instance.musicSource.volume);
         }
@@ -366,18 +368,11 @@ public class JobTests
     public void GameOverSendsTheSessionTimeToAnalytics()
     {
         using Game game = new Game();
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try
+        string log = game.Logged(() =>
         {
             game.StartRound();
             game.Run("wait 30");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("[analytics] Session time time=" + BalanceTimer.sessionBalancingTime, log.ToString());
+        });
+        Assert.Contains("[analytics] Session time time=" + BalanceTimer.sessionBalancingTime, log);
     }
 }

@@ -108,8 +108,8 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        English,
-        Russian
+        English = 10,
+        Russian = 30
     }
 
     public static class Application
