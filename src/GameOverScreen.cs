@@ -85,6 +85,7 @@ public class GameOverScreen : UIScreen
     {
         int newExperienceScores = currentExperience + sessionExperience;
         float oldExperienceNormalized = LevelManager.instance.GetLevelScoresNormalized();
+        LevelManager.instance.AddPlayerExperience(sessionExperience);
 
         // If player has reached the next level
         if (newExperienceScores > nextLevelExperience)
@@ -101,8 +102,6 @@ public class GameOverScreen : UIScreen
         float newExperienceNormalized = LevelManager.instance.GetLevelScoresNormalizedFromScores(newExperienceScores);
         Coroutine routineToNew = experienceBars.ShowExperienceAnimation(oldExperienceNormalized, newExperienceNormalized);
         yield return routineToNew;
-
-        LevelManager.instance.AddPlayerExperience(sessionExperience);
     }
 
     private void ShowNewLevelPopup()

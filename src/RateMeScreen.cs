@@ -31,7 +31,7 @@ public class RateMeScreen : UIScreen
 
     public override void ShowAnim()
     {
-        if (!RateMeScreenLoaderInfo.reviewWasDone && RateMeScreenLoaderInfo.didNotShowLongTime)
+        if (RateMeScreenLoaderInfo.needToShow && !RateMeScreenLoaderInfo.reviewWasDone && RateMeScreenLoaderInfo.didNotShowLongTime)
             base.ShowAnim();
     }
 

@@ -114,11 +114,13 @@ public class JobTests
         Assert.True(SwingState.IsPlaying);
         Assert.Equal(0, SessionScores.totalScores);
         Assert.Equal(coins, Bank.simpleMoney);
-        game.Run("wait 30");
+        SessionScores.instance.AddKickingBidrScores();
+        Assert.True(game.Until(30, () => GameOverScreen.instance.isActive));
         coins += SessionScores.totalScores;
         game.Run("press GameOverScreen.OnMainMenuBtnClick");
         Assert.True(MainMenuScreen.instance.isActive);
         Assert.Equal(coins, Bank.simpleMoney);
+        Assert.Equal(coins, LevelManager.playerExperienceScores);
     }
 
     [Fact]
@@ -281,12 +283,16 @@ public class JobTests
     }
 
     [Fact]
-    public void RateMeShowsOnAReturnToTheMenuAfterAWhileAndNeverStopsIt()
+    public void RateMeShowsOnAReturnToTheMenuOnlyAfterARuleAskedAndNeverStopsIt()
     {
         using Game game = new Game();
         PlayerPrefs.SetString("RATE_ME_DATE_TIME", DateTime.Now.AddHours(-1).ToString());
         game.StartRound();
         game.Run("wait 45", "press GameOverScreen.OnMainMenuBtnClick");
+        Assert.False(RateMeScreen.instance.isActive);
+
+        Bank.AddProMoney(20);
+        game.Run("press MainMenuScreen.OnShopBtnClick", "press ShopItem.OnBuyBtnClick 3", "press ShopScreen.OnBackBtnClick");
         Assert.True(RateMeScreen.instance.isActive);
         game.Run("press RateMeScreen.OnNeverBtnClick");
         Assert.False(RateMeScreen.instance.isActive);
