@@ -86,7 +86,7 @@ public class Player
             case "click": Click(new Vector2(Number(words[1]), Number(words[2]))); break;
             case "clickobj": output = ClickObject(words[1], words.Length > 2 ? int.Parse(words[2]) : 0); break;
             case "touch": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[1]), Number(words[2])), 1, TouchPhase.Stationary); break;
-            case "swipe": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), 18, TouchPhase.Moved); break;
+            case "swipe": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), words.Length > 5 ? (int)(Number(words[5]) / FRAME) : 18, TouchPhase.Moved); break;
             case "hold": Touches(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[1]), Number(words[2])), (int)(Number(words[3]) / FRAME), TouchPhase.Stationary); break;
             case "wait": Wait(Number(words[1])); return string.Empty;
             case "show": return Show();

@@ -116,7 +116,12 @@ public class AndroidGestures : MonoBehaviour
             return;
         }
 
-        if (Time.time - tapTimeStart < tapTime)
+        endPosition = touch.position;
+
+        Vector3 svPoint = cam.ScreenToViewportPoint(startPosition);
+        Vector3 evPoint = cam.ScreenToViewportPoint(endPosition);
+
+        if (Time.time - tapTimeStart < tapTime && Vector3.Distance(svPoint, evPoint) <= minSwipeDistance)
         {
             DoubleTapCooldownStart();
 
@@ -130,11 +135,6 @@ public class AndroidGestures : MonoBehaviour
         {
             return;
         }
-
-        endPosition = touch.position;
-
-        Vector3 svPoint = cam.ScreenToViewportPoint(startPosition);
-        Vector3 evPoint = cam.ScreenToViewportPoint(endPosition);
 
         if (Vector3.Distance(svPoint, evPoint) <= minSwipeDistance)
         {

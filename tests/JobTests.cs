@@ -330,6 +330,8 @@ public class JobTests
 
         game.Run("wait 0.5", "swipe 100 500 900 520");
         Assert.Equal("SwipeRight", game.player.lastGesture);
+        game.Run("wait 0.5", "swipe 500 200 520 1500 0.1");
+        Assert.Equal("SwipeUp", game.player.lastGesture);
         game.Run("hold 500 500 0.6");
         Assert.Equal("Hold", game.player.lastGesture);
     }
