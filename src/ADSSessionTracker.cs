@@ -41,6 +41,6 @@ public class ADSSessionTracker : MonoBehaviour
 
     public void Reset()
     {
-        currentBalanceCount = 1;
+        currentBalanceCount = 0;
     }
 }

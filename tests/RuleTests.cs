@@ -102,7 +102,7 @@ public class SwingRules
 public class AdRules
 {
     [Fact]
-    public void AfterADoubleCoinsAdTheNextStartAdComesThreeRoundsLater()
+    public void AfterADoubleCoinsAdTheNextStartAdComesFourRoundsLater()
     {
         using Game game = new Game();
         game.StartRound();
@@ -113,11 +113,12 @@ public class AdRules
         Assert.Equal("", game.Run("press GameOverScreen.OnDoubleCoinsBtnClick"));
         Assert.Equal(shown + 1, Advertisement.showCount);
 
-        RuleSteps.Repeat(game);
-        RuleSteps.Fall(game);
-        RuleSteps.Repeat(game);
+        for (int round = 3; round <= 5; round++)
+        {
+            RuleSteps.Repeat(game);
+            RuleSteps.Fall(game);
+        }
         Assert.Equal(shown + 1, Advertisement.showCount);
-        RuleSteps.Fall(game);
         RuleSteps.Repeat(game);
         Assert.Equal(shown + 2, Advertisement.showCount);
         Assert.True(SwingState.IsPlaying);
