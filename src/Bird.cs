@@ -430,7 +430,7 @@ public class Bird : MonoBehaviour
 		else
 			x = left;
 
-		y = Random.Range(minHeigh, maxHeigh);
+		y = Camera.main.ViewportToWorldPoint(new Vector3(0, Random.Range(minHeigh, maxHeigh))).y;
 
 
 		return new Vector2(x, y);

@@ -20,6 +20,11 @@ public class BirdClick : MonoBehaviour
         CustomInput.OnBirdClick += Click;
     }
 
+    private void OnDestroy()
+    {
+        CustomInput.OnBirdClick -= Click;
+    }
+
     private void Click(BirdClick bc)
     {
         bool isSameObj = bc == this;

@@ -52,7 +52,13 @@ public class ShopItem : MonoBehaviour
 
     void OnSkinInAppPurchased(ScrOb_ShopItem shopItem, bool purchaseSucceed)
     {
+        UnsignOnInAppPurchasing();
         SendMessageForUpdatingInfo();
+    }
+
+    void UnsignOnInAppPurchasing()
+    {
+        product.OnItemPurchased -= OnSkinInAppPurchased;
     }
 
     void SendMessageForUpdatingInfo()

@@ -51,7 +51,13 @@ public class ShopItemBoard : MonoBehaviour
 
     void OnSkinInAppPurchased(ScrOb_ShopItem shopItem, bool purchaseSucceed)
     {
+        UnsignOnInAppPurchasing();
         SendMessageForUpdatingInfo();
+    }
+
+    void UnsignOnInAppPurchasing()
+    {
+        product.OnItemPurchased -= OnSkinInAppPurchased;
     }
 
     void SendMessageForUpdatingInfo()
