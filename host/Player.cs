@@ -246,7 +246,6 @@ public class Player
         return text.ToString();
     }
 
-    // An item of a list (shop, bank, daily reward) shows on one line with all that it holds.
     /// <summary>The swing's tilt in degrees, -180 to 180, positive counterclockwise.</summary>
     public static float SwingAngle()
     {
@@ -254,6 +253,7 @@ public class Player
         return z > 180 ? z - 360 : z;
     }
 
+    // An item of a list (shop, bank, daily reward) shows on one line with all that it holds.
     static void ShowObject(Transform t, int depth, StringBuilder text)
     {
         bool item = t.GetComponent<MonoBehaviour>() is MonoBehaviour first && (first.GetType().Name.Contains("Item") || first is QuestPopup);
