@@ -16,7 +16,7 @@ public class AudioSettings : MonoBehaviour
     public static bool isInitialized => instance != null;
     public static float sfxVolume { get; private set; }
     public static float musicVolume { get; private set; }
-    public static bool isMute { get; private set; }
+    public static bool isSoundActive { get; private set; }
 
     private void Awake()
     {
@@ -32,12 +32,12 @@ public class AudioSettings : MonoBehaviour
     {
         sfxVolume = LoadFloatValue(PREF_KEY_SFX);
         musicVolume = LoadFloatValue(PREF_KEY_MUSIC);
-        isMute = LoadBoolValue(PREF_KEY_SOUND_STATE);
+        isSoundActive = LoadBoolValue(PREF_KEY_SOUND_STATE);
 
         sfxSource.volume = sfxVolume;
         musicSource.volume = musicVolume;
 
-        SetActiveSounds(isMute);
+        SetActiveSounds(isSoundActive);
     }
     private float LoadFloatValue(string prefKey)
     {
@@ -65,12 +65,12 @@ public class AudioSettings : MonoBehaviour
         return Converter.ConvertToBool(isTrue);
     }
 
-    public void SetActiveSounds(bool mute)
+    public void SetActiveSounds(bool active)
     {
-        isMute = mute;
+        isSoundActive = active;
 
-        musicSource.gameObject.SetActive(mute);
-        sfxSource.gameObject.SetActive(mute);
+        musicSource.gameObject.SetActive(active);
+        sfxSource.gameObject.SetActive(active);
 
         Save();
     }
@@ -88,7 +88,7 @@ public class AudioSettings : MonoBehaviour
     {
         PlayerPrefs.SetFloat(PREF_KEY_SFX, sfxVolume);
         PlayerPrefs.SetFloat(PREF_KEY_MUSIC, musicVolume);
-        PlayerPrefs.SetInt(PREF_KEY_SOUND_STATE, Converter.ConvertToInt(isMute));
+        PlayerPrefs.SetInt(PREF_KEY_SOUND_STATE, Converter.ConvertToInt(isSoundActive));
     }
     public static void SetVolumeMusic(float volume)
     {

@@ -11,13 +11,13 @@ public class SoundMuteBtn : MonoBehaviour
 
     void UpdateState()
     {
-        bool soundWasActive = AudioSettings.isMute;
+        bool soundWasActive = AudioSettings.isSoundActive;
         soundActiveIcon.SetActive(soundWasActive);
     }
 
     public void OnMuteBtnClick()
     {
-        bool soundWasActive = AudioSettings.isMute;
+        bool soundWasActive = AudioSettings.isSoundActive;
         AudioSettings.instance.SetActiveSounds(!soundWasActive);
         UpdateState();
     }
