@@ -110,9 +110,9 @@ public class GameOverScreen : UIScreen
         SFX.instance.PlayNextLevelSFX();
     }
 
-    private void RegisterNewLevel(int nextLevelExperience)
+    private void RegisterNewLevel(int newExperienceScores)
     {
-        int newLevel = LevelManager.instance.GetLevelFromScores(nextLevelExperience);
+        int newLevel = LevelManager.instance.GetLevelFromScores(newExperienceScores);
         CustomAnalitics.RegisterPlayerLevel(newLevel);
 
         RateMeScreenLoaderInfo.SetNeedByLevel(newLevel - 1);
