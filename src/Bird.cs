@@ -265,7 +265,7 @@ public class Bird : MonoBehaviour
 		StopAllCoroutines();
 		FlyToBorder(true, true);
 		if(AchManager.isInitialized) AchManager.instance.IncrementAchievementValue(AchType.KickBirdsAT);	
-		SessionScores.instance.AddKickingBidrScores();
+		SessionScores.instance.AddKickingBirdScores();
 		PopupController.instance.MakePopupCloud(transform);
 		RegisterKickingBirds();
 		PlayKickSFX();

@@ -34,7 +34,7 @@ public class SessionScores : MonoBehaviour
         totalScores = 0;
     }
 
-    public void AddKickingBidrScores()
+    public void AddKickingBirdScores()
     {
         AddScores(kickScores);
     }

@@ -102,7 +102,7 @@ public class JobTests
     {
         using Game game = new Game();
         game.StartRound();
-        SessionScores.instance.AddKickingBidrScores();
+        SessionScores.instance.AddKickingBirdScores();
         game.Run("wait 30");
         string screen = game.Show();
         Assert.Contains("Time: " + BalanceTimer.instance.GetSessionBalancingTimeString() + "/" + BalanceTimer.instance.GetSessionBalancingTimeString(), screen);
@@ -114,7 +114,7 @@ public class JobTests
         Assert.True(SwingState.IsPlaying);
         Assert.Equal(0, SessionScores.totalScores);
         Assert.Equal(coins, Bank.simpleMoney);
-        SessionScores.instance.AddKickingBidrScores();
+        SessionScores.instance.AddKickingBirdScores();
         Assert.True(game.Until(30, () => GameOverScreen.instance.isActive));
         coins += SessionScores.totalScores;
         game.Run("press GameOverScreen.OnMainMenuBtnClick");
@@ -128,7 +128,7 @@ public class JobTests
     {
         using Game game = new Game();
         game.StartRound();
-        SessionScores.instance.AddKickingBidrScores();
+        SessionScores.instance.AddKickingBirdScores();
         game.Run("wait 30");
         int coins = SessionScores.totalScores * 2;
         int ads = UnityEngine.Advertisements.Advertisement.showCount;
@@ -139,7 +139,7 @@ public class JobTests
         game.Run("press GameOverScreen.OnMainMenuBtnClick");
         Assert.Equal(coins, Bank.simpleMoney);
         game.Run("press MainMenuScreen.OnPlayBtnClick", "wait 1.6");
-        SessionScores.instance.AddKickingBidrScores();
+        SessionScores.instance.AddKickingBirdScores();
         Assert.Equal(1, Bank.instance.sessionMoney);
     }
 
