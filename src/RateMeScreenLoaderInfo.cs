@@ -23,7 +23,7 @@ public class RateMeScreenLoaderInfo
 
     void TestLoadDateTime()
     {
-        DateTime dateTime = LoadDateTime();
+        LoadDateTime();
     }
 
     static DateTime LoadDateTime()
