@@ -125,7 +125,7 @@ public class Bird : MonoBehaviour
 
         skin = Instantiate(skinPrefs[index], transform);
         skin.transform.localPosition = Vector2.zero;
-        skin.transform.localRotation = new Quaternion(0, 0, 0, 1);
+        skin.transform.localRotation = Quaternion.identity;
     }
 
     public void Fly()
@@ -184,7 +184,7 @@ public class Bird : MonoBehaviour
         Vector2 pos = new Vector2(x, y);
         transform.position = pos;
 
-        transform.rotation = new Quaternion(0, 0, 0, 1);
+        transform.rotation = Quaternion.identity;
     }
 
     void SetRandomSeat()
@@ -382,7 +382,7 @@ public class Bird : MonoBehaviour
 		// stop rule applies.
 		speed = Random.Range(minSpeed, maxSpeed) * boost;
 
-		transform.rotation = new Quaternion(0, 0, 0, 1);
+		transform.rotation = Quaternion.identity;
 
 		float minDistanse = speed * 1.1f;
 
